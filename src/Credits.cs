@@ -42,7 +42,7 @@ namespace XmasDelivery
             bgImage = Content.Load<Texture2D>("Menu/Credits");//start menu
             bgImage2 = Content.Load<Texture2D>("Menu/Credits2");
             lineImage = Content.Load<Texture2D>("Interface/WhitePixel");
-            font = Content.Load<SpriteFont>("Fonts/HUDFont");
+            font = Content.Load<SpriteFont>("Fonts/HudFont");
             // Starts just below a 720 high screen and scrolls upward.
             creditPos = 720;
 

@@ -35,7 +35,7 @@ namespace XmasDelivery
     {
       // Milliseconds, to match the 1500 threshold and the /1000 alpha scale.
       float dt = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
-      if (currentStage == SplashStage.logo)
+      if (currentStage == SplashStage.Logo)
       {
         if (firstHalf)
           timer += dt;
@@ -56,7 +56,7 @@ namespace XmasDelivery
     }
     public void Draw(GameTime gt, SpriteBatch sb)
     {
-      if (currentStage == SplashStage.logo)
+      if (currentStage == SplashStage.Logo)
         sb.Draw(logo, new Microsoft.Xna.Framework.Vector2(640 - logo.Width / 2, 360 - logo.Height / 2), new Color(255f, 255f, 255f, timer / 1000));
     }
   }
