@@ -58,7 +58,7 @@ namespace XmasDelivery
             gamer = Gamer.SignedInGamers[player];
             device = StorageDevice.EndShowSelector(StorageDevice.BeginShowSelector(player, null, null));
 
-            using (StorageContainer container = device.EndOpenContainer(device.BeginOpenContainer(containerName, null, null)))
+            using (StorageContainer container = OpenContainer())
             {
                 if (!container.FileExists(fileName))
                     return;
@@ -75,6 +75,11 @@ namespace XmasDelivery
                     }
                 }
             }
+        }
+
+        StorageContainer OpenContainer()
+        {
+            return device.EndOpenContainer(device.BeginOpenContainer(containerName, null, null));
         }
 
         /// <summary>
@@ -107,7 +112,7 @@ namespace XmasDelivery
                     hardUnlocked = true;
             }
 
-            using (StorageContainer container = device.EndOpenContainer(device.BeginOpenContainer(containerName, null, null)))
+            using (StorageContainer container = OpenContainer())
             using (StreamWriter writer = new StreamWriter(container.OpenFile(fileName, FileMode.Create)))
             {
                 writer.WriteLine(mediumUnlocked);
