@@ -107,8 +107,8 @@ namespace XmasDelivery
 
         static int ChimneyManagerCap()
         {
-            foreach (ChimneyType type in new[] { ChimneyType.Green, ChimneyType.Red, ChimneyType.Blue, ChimneyType.Yellow, ChimneyType.Green, ChimneyType.Red, ChimneyType.Blue, ChimneyType.Yellow, ChimneyType.Green, ChimneyType.Red })
-                ChimneyManager.instance.AddChimney(type);
+            for (int i = 0; i < 10; i++)
+                ChimneyManager.instance.AddChimney((ChimneyType)(i % 4));
             return ChimneyManager.instance.chimneyList.FindAll(c => c.active).Count;
         }
 
