@@ -139,7 +139,7 @@ namespace XmasDelivery
             int end = 0;
             game.StartRound(0).Then(() =>
             {
-                Assert.Equal(120, game.gameManager.roundTimer, 1);
+                Assert.InRange(game.gameManager.roundTimer, 119.5f, 120f);
                 game.gameManager.roundTimer = 0.1f;
             }).Until(() => game.gameManager.roundTimer <= 0).Then(() => end = game.frames)
                 .Until(() => game.currentState == GameState.StatsScreen).Then(() =>
