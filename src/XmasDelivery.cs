@@ -168,7 +168,7 @@ namespace XmasDelivery
         /// The difficulty is set before the World is initialised, since ChimneyManager and Player
         /// read it there. The menu opens on its list when the round is left.
         /// </summary>
-        void StartRound(GameDifficulty difficulty)
+        internal void StartRound(GameDifficulty difficulty)
         {
             gameManager.currentDifficulty = difficulty;
             gameManager.Reset();

@@ -10,16 +10,6 @@ namespace XmasDelivery
     public class RoundTests : GameTest
     {
         readonly TestGame game = TestGame.Started();
-        World world;
-
-        void Round(GameDifficulty difficulty)
-        {
-            game.gameManager.currentDifficulty = difficulty;
-            game.gameManager.Reset();
-            world = new World();
-            world.Initialise(game.Content);
-        }
-
         /// <summary>
         /// Updates and draws the round at 60 frames a second.
         /// </summary>
@@ -29,9 +19,9 @@ namespace XmasDelivery
             GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0));
             for (int i = 0; i < seconds * 60; i++)
             {
-                world.Update(frame);
+                game.world.Update(frame);
                 spriteBatch.Begin();
-                world.Draw(frame, spriteBatch);
+                game.world.Draw(frame, spriteBatch);
                 spriteBatch.End();
             }
         }
@@ -53,7 +43,7 @@ namespace XmasDelivery
         [InlineData(GameDifficulty.Hard, 12)]
         public void ChimneysComeInFromTheRightUpToTheDifficultysCap(GameDifficulty difficulty, int cap)
         {
-            Round(difficulty);
+            game.StartRound(difficulty);
             Chimney first = ChimneyManager.instance.chimneyList.Find(c => !c.active);
             for (int i = 0; i < 20; i++)
                 ChimneyManager.instance.AddChimney((ChimneyType)(i % 4));
@@ -71,7 +61,7 @@ namespace XmasDelivery
         [InlineData(GameDifficulty.Medium, 100)]
         public void ADeliveryOfTheChimneysColourScoresAndAnotherCosts(GameDifficulty difficulty, int score)
         {
-            Round(difficulty);
+            game.StartRound(difficulty);
             Chimney red = AddChimney(ChimneyType.Red);
             PresentManager.instance.AddPresent(PresentType.Red);
             Play(0.7f);
@@ -92,7 +82,7 @@ namespace XmasDelivery
         [Fact]
         public void APresentThatReachesTheGroundExplodesAndCosts30Once()
         {
-            Round(GameDifficulty.Medium);
+            game.StartRound(GameDifficulty.Medium);
             game.gameManager.totalScore = 100;
             PresentManager.instance.AddPresent(PresentType.Green);
             Play(1.2f);
@@ -104,7 +94,7 @@ namespace XmasDelivery
         [Fact]
         public void AChimneyThatPassesUndeliveredIsMissedOnce()
         {
-            Round(GameDifficulty.Medium);
+            game.StartRound(GameDifficulty.Medium);
             game.gameManager.totalScore = 100;
             AddChimney(ChimneyType.Green, -90);
             Play(1);
