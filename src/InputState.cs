@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
@@ -106,6 +107,15 @@ namespace XmasDelivery
             // Update.
             mousePosition.X = currentMouseState.X;
             mousePosition.Y = currentMouseState.Y;
+
+            // A held key or button counts up by timeStep each Update, from 0 again at a new press;
+            // after its release the entry keeps the time it was held.
+            foreach (Keys key in currentKeyState.GetPressedKeys())
+                keyCache[key] = (IsKeyPress(key) ? 0f : keyCache[key]) + timeStep;
+
+            foreach (MouseButtons mb in Enum.GetValues(typeof(MouseButtons)))
+                if (IsMouseButtonDown(mb))
+                    mouseCache[mb] = (IsMouseButtonPress(mb) ? 0f : mouseCache[mb]) + timeStep;
 
             float leftVibration;
             float rightVibration;
