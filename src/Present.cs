@@ -55,8 +55,8 @@ namespace XmasDelivery
         }
 
         /// <summary>
-        /// Presents are reused: this clears delivery and sound state so a spent present can be
-        /// thrown again.
+        /// Presents are reused: this clears delivery, explosion and sound state so a spent present
+        /// can be thrown again.
         /// </summary>
         public void SetTexture(Texture2D tex, PresentType type)
         {
@@ -65,6 +65,8 @@ namespace XmasDelivery
             this.texture = tex;
             active = true;
             delivered = false;
+            exploding = false;
+            animManager = new AnimationManager();
             splodeSoundPlayed = false;
         }
 

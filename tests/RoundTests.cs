@@ -85,10 +85,19 @@ namespace XmasDelivery
             game.StartRound(GameDifficulty.Medium);
             game.gameManager.totalScore = 100;
             PresentManager.instance.AddPresent(PresentType.Green);
+            Present present = PresentManager.instance.presentList[0];
             Play(1.2f);
             Assert.Equal(70, game.gameManager.totalScore);
             Assert.Equal(1, game.gameManager.noOfBrokenPresents);
             Assert.Empty(PresentManager.instance.presentList);
+
+            // A spent present thrown again falls, counts and explodes as a new one.
+            present.SetTexture(present.texture, PresentType.Green);
+            present.Reset();
+            PresentManager.instance.presentList.Add(present);
+            Play(0.7f);
+            Assert.Equal(40, game.gameManager.totalScore);
+            Assert.Single(PresentManager.instance.presentList);
         }
 
         [Fact]
