@@ -164,8 +164,8 @@ namespace XmasDelivery
                 seconds = "0" + mins.ToString();
 
             Vector2 timeCrackerPos = new Vector2(1000, 75) + new Vector2(timeCracker.Width/2, timeCracker.Height/2);
-            Vector2 scoreCrackerPos = new Vector2(1000, 118) + new Vector2(scoreCracker.Width / 2, scoreCracker.Height / 2);
-            Vector2 starPos = new Vector2(910, 55) + new Vector2(star.Width / 2, star.Height / 2);
+            Vector2 scoreCrackerPos = new Vector2(1000, 135) + new Vector2(scoreCracker.Width / 2, scoreCracker.Height / 2);
+            Vector2 starPos = new Vector2(910, 75) + new Vector2(star.Width / 2, star.Height / 2);
 
             // These are measured text sizes, and half of each is subtracted below to centre the
             // text on its graphic.
@@ -176,7 +176,6 @@ namespace XmasDelivery
             spriteBatch.Draw(timeCracker, new Vector2(1000, 75), Color.White);
             spriteBatch.DrawString(font, secs.ToString() + ":" + seconds, timeCrackerPos - timePos / 2, Color.White);
 
-            // Drawn at y 135, while the text centre is worked out from y 118.
             spriteBatch.Draw(scoreCracker, new Vector2(1000, 135), Color.White);
             spriteBatch.DrawString(font, totalScore.ToString(), scoreCrackerPos - scorePos / 2, Color.White);
 
