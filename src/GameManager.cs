@@ -23,7 +23,7 @@ namespace XmasDelivery
         SpriteFont font2;
 
         const float totalRoundTime = 120;
-        public float roundTimer = 120;
+        public float roundTimer = totalRoundTime;
 
         public GameDifficulty currentDifficulty;
 
@@ -154,30 +154,29 @@ namespace XmasDelivery
 
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
-            // Despite the names, secs holds whole minutes and mins holds the seconds; 125 seconds
-            // shows as "2:05".
-            int secs = (int)roundTimer / 60;
-            int mins = (int)roundTimer %60;
+            // 125 seconds shows as "2:05".
+            int mins = (int)roundTimer / 60;
+            int secs = (int)roundTimer %60;
 
-            string seconds = mins.ToString();
-            if (mins < 10)
-                seconds = "0" + mins.ToString();
+            string seconds = secs.ToString();
+            if (secs < 10)
+                seconds = "0" + secs.ToString();
 
             Vector2 timeCrackerPos = new Vector2(1000, 75) + new Vector2(timeCracker.Width/2, timeCracker.Height/2);
             Vector2 scoreCrackerPos = new Vector2(1000, 135) + new Vector2(scoreCracker.Width / 2, scoreCracker.Height / 2);
             Vector2 starPos = new Vector2(910, 75) + new Vector2(star.Width / 2, star.Height / 2);
 
-            // These are measured text sizes, and half of each is subtracted below to centre the
-            // text on its graphic.
-            Vector2 timePos = font.MeasureString(secs.ToString() + ":" + seconds);
-            Vector2 scorePos = font.MeasureString(totalScore.ToString());
+            // Half of each measured text size is subtracted below to centre the text on its
+            // graphic.
+            Vector2 timeSize = font.MeasureString(mins.ToString() + ":" + seconds);
+            Vector2 scoreSize = font.MeasureString(totalScore.ToString());
             Vector2 comboSize = font.MeasureString(currentCombo.ToString());
 
             spriteBatch.Draw(timeCracker, new Vector2(1000, 75), Color.White);
-            spriteBatch.DrawString(font, secs.ToString() + ":" + seconds, timeCrackerPos - timePos / 2, Color.White);
+            spriteBatch.DrawString(font, mins.ToString() + ":" + seconds, timeCrackerPos - timeSize / 2, Color.White);
 
             spriteBatch.Draw(scoreCracker, new Vector2(1000, 135), Color.White);
-            spriteBatch.DrawString(font, totalScore.ToString(), scoreCrackerPos - scorePos / 2, Color.White);
+            spriteBatch.DrawString(font, totalScore.ToString(), scoreCrackerPos - scoreSize / 2, Color.White);
 
             spriteBatch.DrawString(font2, "X" + scoreCombo, new Vector2(1148, 170), Color.White);
 
