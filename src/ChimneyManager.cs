@@ -46,7 +46,7 @@ namespace XmasDelivery
         /// Percent chance per frame of trying a spawn once the cooldown has run out: rand.Next(100)
         /// gives 0 to 99 and the test uses &lt;=, so 2 means a 3 in 100 chance.
         /// </summary>
-        int chimeyChance;
+        int chimneyChance;
 
         public ChimneyManager()
         {
@@ -84,7 +84,7 @@ namespace XmasDelivery
             {
                 spawnVariant = 0.35f;
                 totalChimneys = 5;
-                chimeyChance = 2;
+                chimneyChance = 2;
                 greenTex = content.Load<Texture2D>("Entities/Chimney/ChimneyG1");
                 redTex = content.Load<Texture2D>("Entities/Chimney/ChimneyR1");
                 blueTex = content.Load<Texture2D>("Entities/Chimney/ChimneyB1");
@@ -94,7 +94,7 @@ namespace XmasDelivery
             {
                 spawnVariant = 0.35f;
                 totalChimneys = 8;
-                chimeyChance = 5;
+                chimneyChance = 5;
                 greenTex = content.Load<Texture2D>("Entities/Chimney/ChimneyG");
                 redTex = content.Load<Texture2D>("Entities/Chimney/ChimneyR");
                 blueTex = content.Load<Texture2D>("Entities/Chimney/ChimneyB");
@@ -104,7 +104,7 @@ namespace XmasDelivery
             {
                 spawnVariant = 0.2f;
                 totalChimneys = 12;
-                chimeyChance = 10;
+                chimneyChance = 10;
                 greenTex = content.Load<Texture2D>("Entities/Chimney/ChimneyG");
                 redTex = content.Load<Texture2D>("Entities/Chimney/ChimneyR");
                 blueTex = content.Load<Texture2D>("Entities/Chimney/ChimneyB");
@@ -123,7 +123,7 @@ namespace XmasDelivery
             int spawn = rand.Next(100);
             // The spawn chance is rolled every frame, so spawns depend on frame rate as well as
             // time.
-            if (spawn <= chimeyChance && spawnTimer == 0)
+            if (spawn <= chimneyChance && spawnTimer == 0)
             {
                 // The case order here does not follow the enum order, but each of the four types
                 // still gets an equal share.
