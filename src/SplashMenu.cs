@@ -7,31 +7,31 @@ using Microsoft.Xna.Framework.Media;
 
 namespace XmasDelivery
 {
-  internal class SplashMenu : Microsoft.Xna.Framework.GameComponent
+  internal class SplashMenu : GameComponent
   {
-    Microsoft.Xna.Framework.GameServiceContainer services;
-    Microsoft.Xna.Framework.Content.ContentManager content;
-    public Microsoft.Xna.Framework.Content.ContentManager Content { get { return content; } }
+    GameServiceContainer services;
+    ContentManager content;
+    public ContentManager Content { get { return content; } }
     /// <summary>
     /// Milliseconds; counts up to 1500, then back down to 0.
     /// </summary>
     float timer = 0.01f;
     bool firstHalf = true;
 
-    Microsoft.Xna.Framework.Graphics.Texture2D logo;
+    Texture2D logo;
     public SplashStage currentStage;
-    public SplashMenu(Microsoft.Xna.Framework.Game game, Microsoft.Xna.Framework.GameServiceContainer serv)
+    public SplashMenu(Game game, GameServiceContainer serv)
       : base(game)
     {
       services = serv;
-      content = new Microsoft.Xna.Framework.Content.ContentManager(serv, "Content");
+      content = new ContentManager(serv, "Content");
     }
     public override void Initialize()
     {
       logo = Content.Load<Texture2D>("Menu/TORBENIA_Christmas");
       base.Initialize();
     }
-    public override void Update(Microsoft.Xna.Framework.GameTime gameTime)
+    public override void Update(GameTime gameTime)
     {
       // Milliseconds, to match the 1500 threshold and the /1000 alpha scale.
       float dt = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
@@ -57,7 +57,7 @@ namespace XmasDelivery
     public void Draw(GameTime gt, SpriteBatch sb)
     {
       if (currentStage == SplashStage.Logo)
-        sb.Draw(logo, new Microsoft.Xna.Framework.Vector2(640 - logo.Width / 2, 360 - logo.Height / 2), new Color(255f, 255f, 255f, timer / 1000));
+        sb.Draw(logo, new Vector2(640 - logo.Width / 2, 360 - logo.Height / 2), new Color(255f, 255f, 255f, timer / 1000));
     }
   }
 }
