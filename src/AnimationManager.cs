@@ -41,7 +41,7 @@ namespace XmasDelivery
             get 
             {
                 // Bottom centre of a frame, e.g. a 64x48 frame gives (32, 48).
-                return new Vector2(Animation.FrameWidth / 2f, (float)Animation.FrameHeight);
+                return new Vector2(Animation.FrameWidth / 2f, Animation.FrameHeight);
             }            
         }
 
@@ -124,7 +124,7 @@ namespace XmasDelivery
                                          Animation.FrameWidth, Animation.FrameHeight);
 
             // Draws the texture to the screen at the given location.
-            float angle = 0.017453292f * rot;
+            float angle = MathHelper.ToRadians(rot);
 
             // Rotation is about the frame centre, so the position is lifted by half a frame height
             // to keep the given position at the sprite's bottom edge.
