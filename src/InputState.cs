@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -15,12 +14,12 @@ namespace XmasDelivery
     class InputState : GameComponent
     {
         /// <summary>
-        /// The float float inside this Dictionary is the time in milliseconds that the key was pressed.
+        /// The float inside this Dictionary is the time in milliseconds that the key was pressed.
         /// </summary>
         private Dictionary<Keys, float> keyCache = new Dictionary<Keys, float>();
 
         /// <summary>
-        /// The float float inside this Dictionary is the time in milliseconds that the mousebutton was pressed.
+        /// The float inside this Dictionary is the time in milliseconds that the mousebutton was pressed.
         /// </summary>
         private Dictionary<MouseButtons, float> mouseCache = new Dictionary<MouseButtons, float>();
 
@@ -165,7 +164,7 @@ namespace XmasDelivery
             // item into slot i.
             for (int i = 0; i < rumbles.Count; )
             {
-                if (rumbles.ElementAt(i).isFinished)
+                if (rumbles[i].isFinished)
                     rumbles.RemoveAt(i);
                 else
                     i++;
@@ -230,9 +229,7 @@ namespace XmasDelivery
 
         public void SetRumble(float duration, float leftMotor, float rightMotor)
         {
-            Rumble rumble;
-            rumble = new Rumble(duration, leftMotor, rightMotor);
-            rumbles.Add(rumble);
+            rumbles.Add(new Rumble(duration, leftMotor, rightMotor));
         }
 
         /// <summary>
