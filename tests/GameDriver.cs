@@ -27,8 +27,8 @@ namespace XmasDelivery
         static IntPtr joystick;
 
         /// <summary>
-        /// Attached once a test run (the games are not disposed, so SDL keeps the pad between
-        /// them), with every button released for each new game.
+        /// Attached once a test run (the games are held, neither disposed nor finalized, so SDL
+        /// keeps the pad between them), with every button released for each new game.
         /// </summary>
         public static void Attach()
         {
@@ -60,12 +60,14 @@ namespace XmasDelivery
     class TestGame : XmasDelivery
     {
         const int maxFrames = 4000;
+        static readonly List<TestGame> games = new List<TestGame>();
         readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
         public float speed = 1;
         public int frames;
 
         public TestGame()
         {
+            games.Add(this);
             Pad.Attach();
         }
 
@@ -121,7 +123,9 @@ namespace XmasDelivery
         /// <summary>
         /// Runs the game until the script is done (or the game exits by itself, when expected).
         /// The game is not disposed: MonoGame shuts its sound down for good on Dispose, and the
-        /// next game of this test run needs it.
+        /// next game of this test run needs it. Nor is it finalized, as its window and graphics
+        /// device would then be freed on the finalizer thread while a later game draws: every
+        /// game stays held in a static list until the test run ends.
         /// </summary>
         public void Play(bool expectExit = false)
         {
